@@ -289,7 +289,7 @@ void Start()
 			if (GUI.Button(new Rect(Screen.width*0.07f , Screen.height*0.25f , Screen.width*0.3f, Screen.height*0.1f),string.Empty, guiSkin.customStyles[6]))
 			{
 				Time.timeScale=1;
-				Load();
+				StartCoroutine(Load());
 				isPause=false;
 				// Scene 1 is the main menu.
 				Application.LoadLevel(1);
@@ -297,7 +297,7 @@ void Start()
 			if (GUI.Button(new Rect(SW*0.07f, SH*0.50f, SW*0.3f, SH*0.1f),string.Empty, guiSkin.customStyles[5]))//restart
 			{
 				Time.timeScale=1;
-				Load();
+				StartCoroutine(Load());
 				
 				Application.LoadLevel(Application.loadedLevel);
 				fpsController.enabled=true;
@@ -375,7 +375,7 @@ void Start()
 		{
 			AudioListener.volume = 1;
 			Time.timeScale = 1;
-			Load();
+			StartCoroutine(Load());
 			isPause=false;
 			print("Restart");
 			
@@ -388,7 +388,7 @@ void Start()
 		
 		if(GUI.Button(new Rect(Screen.width*0.07f , Screen.height*0.75f , Screen.width*0.3f, Screen.height*0.1f),string.Empty, guiSkin.customStyles[6])) //mainmenu
 		{
-			Load();
+			StartCoroutine(Load());
 			isHideCrossOver=false;
 			Time.timeScale=1;
 			

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class enimieslength : MonoBehaviour
+{
+	// Every enemy of the level is dead.
+	public static bool complete;
+}
