@@ -345,7 +345,7 @@ void Start()
 
 		GUI.DrawTexture(new Rect(Screen.width*0 , Screen.height*0 , Screen.width*1, Screen.height*1), gamePause);
 
-		if(isPause)
+		if(!isPause)
 		{
 			Time.timeScale = 1;
 		}
@@ -361,7 +361,7 @@ void Start()
 		{
 			isPauseAds = true;
 			PauseBool = true;
-			AudioListener.volume = 1;
+			AudioListener.volume = PlayerPrefs.GetString("SoundOn") == "False" ? 0 : 1;
 			isPause=false;
 			Time.timeScale = 1;
 			fpsController.enabled=true;

@@ -75,7 +75,7 @@ public class GamePlayTests
 	{
 		Program.Run(command);
 		GamePlay gamePlay = Program.gamePlay;
-		Assert.True(GamePlay.isPause);
+		Assert.Equal((true, 0f), (GamePlay.isPause, Time.timeScale));
 		Assert.Equal((false, false, false), (gamePlay.fpsController.enabled, gamePlay.fpsInputController.enabled, gamePlay.gunHandle.enabled));
 		Assert.Equal(1, PlayerPrefs.GetInt("Pause"));
 	}
@@ -83,10 +83,12 @@ public class GamePlayTests
 	[Fact]
 	public void PauseMenuResumesRestartsAndGoesToTheMainMenu()
 	{
+		PlayerPrefs.SetString("SoundOn", "False");
+		Program.Run("level 2");
 		Program.Run("escape");
 		Program.Run("click 200 200");
 		GamePlay gamePlay = Program.gamePlay;
-		Assert.False(GamePlay.isPause);
+		Assert.Equal((false, 1f, 0f), (GamePlay.isPause, Time.timeScale, AudioListener.volume));
 		Assert.Equal((true, true, true), (gamePlay.fpsController.enabled, gamePlay.fpsInputController.enabled, gamePlay.gunHandle.enabled));
 
 		Program.Run("escape");
